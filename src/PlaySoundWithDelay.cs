@@ -1,0 +1,29 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PlaySoundWithDelay : MonoBehaviour
+{
+    private AudioSource _as;
+    public int delay;
+    void Awake()
+    {
+        _as = GetComponent<AudioSource>();
+    }
+    // Use this for initialization
+    IEnumerator Start()
+    {
+        while (true)
+        {
+            _as.Play();
+            // The delay is silence after the clip ends; a 3 s clip with delay 2 replays every 5 s.
+            yield return new WaitForSeconds(_as.clip.length + delay);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

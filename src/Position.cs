@@ -1,0 +1,116 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+using UnityStandardAssets.Water;
+
+
+public class Position : MonoBehaviour
+{
+    public Transform thisTran;
+    public Transform playerTran;
+    public Transform headTran;
+    public bool isKill;
+    public Slider slider;
+    Collider deathCollider;
+
+    public GameObject underwaterImage;
+
+    IEnumerator deathenum;
+    PlayerEquipSystemBark tempES;
+
+    void Start()
+    {
+
+        tempES = playerTran.GetComponent<PlayerEquipSystemBark>();
+        MySingletonClass.Instance.refWater = GetComponent<Water>();
+
+
+    }
+
+    void Update()
+    {
+        // This keeps the trigger over the player at world y = 3. A player at (10, 7, 5) puts it at
+        // (10, 3, 5).
+        thisTran.position = playerTran.position - playerTran.position.y * Vector3.up + Vector3.up * 3;
+
+    }
+    void OnTriggerEnter(Collider coliider)
+    {
+
+        if (coliider.CompareTag("Player"))
+        {
+            // Each Player entry starts another cooling loop, which removes 5 warmth per second.
+            // Only StopAllCoroutines in the exit branch below ends them.
+            StartCoroutine(cooling());
+            tempES.StartGatheringWater();
+        }
+        // deathenum works as a guard, so only one countdown runs at a time.
+        if (coliider.CompareTag("head") && deathenum == null)
+        {
+            deathenum = death(coliider);
+            StartCoroutine(deathenum);
+
+        }
+    }
+    void OnTriggerExit(Collider coliider)
+    {
+        // This applies to any collider leaving above y = -1.5, not only the head.
+        if (coliider.transform.position.y > -1.5f && deathenum != null)
+        {
+            StopCoroutine(deathenum);
+            deathenum = null;
+            underwaterImage.SetActive(false);
+            slider.gameObject.SetActive(false);
+        }
+
+        if (coliider.CompareTag("Player"))
+        {
+
+
+            // The exit only counts once the player is above 2.7, which is the trigger height minus
+            // 0.3. That also stops a running death countdown.
+            if (playerTran.position.y + 0.3f > thisTran.position.y)
+            {
+                StopAllCoroutines();
+                tempES.FailGatheringWater();
+            }
+        }
+    }
+    IEnumerator cooling()
+    {
+
+        var tempPS = playerTran.GetComponent<PlayerStats>();
+        while (true)
+        {
+            tempPS.curWarmLevel -= 5;
+
+            yield return new WaitForSeconds(1);
+
+        }
+    }
+    IEnumerator death(Collider coliider)
+    {
+
+        int secondsToDeath = 15;
+        float FPS = 0.3f;
+
+        underwaterImage.SetActive(true);
+        playerTran.GetComponent<PlayerEquipSystemBark>().DestroySecondaryItem(PlayerEquipSystemBark.SecondaryItems.Torch);
+        slider.gameObject.SetActive(true);
+
+        deathCollider = coliider;
+        // The countdown runs about 50 steps of 0.3 s. The slider goes from 1.0 down to about 0.02,
+        // and each step removes 2.1 warmth (7 per second).
+        for (float i = 0; i < secondsToDeath; i += FPS)
+        {
+            yield return new WaitForSeconds(FPS);
+            slider.value = (secondsToDeath - i) / secondsToDeath;
+            coliider.GetComponentInParent<PlayerStats>().curWarmLevel -= 7 * FPS;
+        }
+        // If the coroutine was not stopped within 15 s, 1000 damage is applied.
+        coliider.GetComponentInParent<PlayerStats>().GetDamage(1000);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ReturnToMainMenuBark : MonoBehaviour {
+	void Start () {
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class TreesVisibility : MonoBehaviour {
+	public NavMeshObstacle navObstacle;
+	public GameObject child;
+	public bool isPlayerNear;
+
+	void Start () {
+		// The obstacle and renderer are looked up on the first child, or on this object if it has
+		// none.
+		if(this.transform.childCount>0){
+			child = transform.GetChild(0).gameObject;
+		}else{
+			child = gameObject;
+		}
+
+		if(child.GetComponent<NavMeshObstacle>()){
+			navObstacle = child.GetComponent<NavMeshObstacle>();
+		}else{
+			// This removes only this script, not the GameObject.
+			Destroy (this);
+		}
+		// Start with the obstacle off if the renderer is already off screen.
+		if(child.GetComponent<Renderer>().isVisible == false){
+				OnBecameInvisible();
+		}
+	}
+
+	void OnBecameVisible() {
+		navObstacle.enabled = true;
+	}
+
+	void OnBecameInvisible() {
+		navObstacle.enabled = false;
+	}
+}
