@@ -302,7 +302,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
             }
             else//если сейв не был пустой
             {
-                isLoadFromSaveWeapon = true;
+                isLoadFromSaveWeapon = false;
             }
 
             if (referenceDB == null)
@@ -571,6 +571,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                     {
                         referenceDB.removeItem(referenceDB.tempItem);
                     }
+                    isLoadFromSaveTorch = false;
 
                     secondaryItemEquiped = Instantiate(Resources.Load("Items/" + typeToEquip) as GameObject, new Vector3(torchBox.transform.position.x, torchBox.transform.position.y, torchBox.transform.position.z), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
                     DB_Item temp = secondaryItemEquiped.GetComponent<DB_Item>();

@@ -49,6 +49,7 @@ private States states;
 				_collider.GetComponent<Animator>().enabled = false;
 			_collider.GetComponent<AnimatorCreeps>().enabled = false;
 			_collider.GetComponent<NavMeshAgent>().enabled = false;
+			_collider.GetComponentInChildren<SkinnedMeshRenderer>().enabled = false;
 		}
 	}
 }
