@@ -19,11 +19,12 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-        internal static double time, levelLoadTime;
+        internal static double time;
         static int frameCount;
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-        /// <summary>All objects gone, assets unregistered; PlayerPrefs and Time.timeScale kept.</summary>
+        /// <summary>A new start of the player on a new scene: all objects gone, assets unregistered, time
+        /// from zero; PlayerPrefs kept.</summary>
         public static void NewScene()
         {
             foreach (var go in objects)
@@ -34,7 +35,8 @@ namespace UnityEngine
             objects.Clear();
             coroutines.Clear();
             assets.Clear();
-            levelLoadTime = time;
+            time = 0;
+            Time.timeScale = 1;
             Application.quitting = false;
         }
 
@@ -121,7 +123,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float time => (float)Engine.time;
-        public static float timeSinceLevelLoad => (float)(Engine.time - Engine.levelLoadTime);
+        public static float timeSinceLevelLoad => (float)Engine.time;
         public static float timeScale { get; set; } = 1;
     }
 

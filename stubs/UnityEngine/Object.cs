@@ -196,7 +196,8 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponentsInChildren<T>() =>
+        // Components on inactive objects are left out, as Unity does by default.
+        public T[] GetComponentsInChildren<T>() => !activeSelf ? new T[0] :
             components.OfType<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
