@@ -208,6 +208,7 @@ public static class Scenes
         equip.buttonAttack = Make<Button>("AttackButton", canvas);
         equip.weaponSlotButton = Make<Button>("WeaponSlot", canvas);
         equip.torchSlotButton = Make<Button>("TorchSlot", canvas);
+        // The icon is the attack button's child 1 and each slot button's child 2.
         foreach (var button in new[] { equip.buttonAttack, equip.weaponSlotButton, equip.torchSlotButton })
         {
             Make<Image>("Background", button.gameObject);
