@@ -112,23 +112,19 @@ public class BuildingTests : SceneTest
         Assert.False(house == null);
         Assert.Equal(0, CountOf(TypeItem.House2));
 
-        Give(TypeItem.Stone, 6);
-        Give(TypeItem.Log, 5);
-        Touch(house, "OnTriggerEnter", Player);
-        Equip.UpgradeDialog();
-        Assert.True(house == null);
-        Assert.Equal(1, CountOf(TypeItem.House2));
-        Assert.Equal(1, CountOf(TypeItem.Stone));
-        Assert.Equal(0, CountOf(TypeItem.Log));
-
         var house2 = Object.Instantiate(Resources.Load("Items/House2") as GameObject, new Vector3(-20, 15, -20), Quaternion.identity);
         Run(0.02f);
-        Give(TypeItem.Stone, 4);
-        Give(TypeItem.Log, 5);
-        Touch(house2, "OnTriggerEnter", Player);
-        Equip.UpgradeDialog();
-        Assert.True(house2 == null);
-        Assert.Equal(1, CountOf(TypeItem.House3));
+        Give(TypeItem.Stone, 1);
+        foreach (var (old, upgrade) in new[] { (house, TypeItem.House2), (house2, TypeItem.House3) })
+        {
+            Give(TypeItem.Stone, 5);
+            Give(TypeItem.Log, 5);
+            Touch(old, "OnTriggerEnter", Player);
+            Equip.UpgradeDialog();
+            Assert.True(old == null);
+            Assert.Equal(1, CountOf(upgrade));
+            Assert.Equal((1, 0), (CountOf(TypeItem.Stone), CountOf(TypeItem.Log)));
+        }
     }
 
     [Fact]
