@@ -173,14 +173,12 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (GetComponent<Component>(r.type) == null) AddComponent(r.type);
+                if (!components.Any(r.type.IsInstanceOfType)) AddComponent(r.type);
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             if (activeInHierarchy) Engine.Enable(c);
             return c;
         }
-
-        T GetComponent<T>(Type type) => (T)(object)components.FirstOrDefault(type.IsInstanceOfType);
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
