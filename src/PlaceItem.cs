@@ -152,9 +152,6 @@ public class PlaceItem : MonoBehaviour
         isPlacedItem = false;
         isTurnSystem = true;
 
-        itemIcon.sprite = Resources.Load<Sprite>("Icons/" + placingItem.GetComponent<DB_Item>().nameRes);
-        itemText.text = referencePlayer.GetComponent<InventoryDB>().refreshItemIcon(placingItem.GetComponent<DB_Item>().id).ToString();
-
         if (referenceTerrain == null)
         {
             referenceTerrain = GameObject.FindGameObjectWithTag("Terrain");
@@ -163,6 +160,9 @@ public class PlaceItem : MonoBehaviour
         {
             referencePlayer = GameObject.FindGameObjectWithTag("Player");
         }
+
+        itemIcon.sprite = Resources.Load<Sprite>("Icons/" + placingItem.GetComponent<DB_Item>().nameRes);
+        itemText.text = referencePlayer.GetComponent<InventoryDB>().refreshItemIcon(placingItem.GetComponent<DB_Item>().id).ToString();
 
         isPlacedItem = false;
         isTurnSystem = true;
@@ -177,9 +177,6 @@ public class PlaceItem : MonoBehaviour
         isPlacedItem = false;
         isTurnSystem = true;
 
-        itemIcon.sprite = Resources.Load<Sprite>("Icons/" + placingItem.GetComponent<DB_Item>().nameRes);
-        itemText.text = referencePlayer.GetComponent<InventoryDB>().refreshItemIcon(placingItem.GetComponent<DB_Item>().id).ToString();
-
         if (referenceTerrain == null)
         {
             referenceTerrain = GameObject.FindGameObjectWithTag("Terrain");
@@ -188,6 +185,9 @@ public class PlaceItem : MonoBehaviour
         {
             referencePlayer = GameObject.FindGameObjectWithTag("Player");
         }
+
+        itemIcon.sprite = Resources.Load<Sprite>("Icons/" + placingItem.GetComponent<DB_Item>().nameRes);
+        itemText.text = referencePlayer.GetComponent<InventoryDB>().refreshItemIcon(placingItem.GetComponent<DB_Item>().id).ToString();
 
         isPlacedItem = false;
         isTurnSystem = true;

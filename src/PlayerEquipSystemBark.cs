@@ -123,7 +123,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
             if (PlayerPrefs.HasKey("EquipedTorch"))
             {
                 isLoadFromSaveTorch = true;
-                equipSecondaryItem(SecondaryItems.Torch);
+                equipSecondaryItem((SecondaryItems)PlayerPrefs.GetInt("EquipedTorch"));
             }
             else
             {
@@ -142,8 +142,8 @@ public class PlayerEquipSystemBark : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes only the keys of slots that are filled. Emptied slots never delete their keys here,
-    /// so an old key can survive into the next load.
+    /// Writes the keys of slots that are filled and deletes those of empty slots, so a weapon or
+    /// torch that is gone is not restored by the next load.
     /// </summary>
     public void saveEquipedObjects()
     {
@@ -151,11 +151,18 @@ public class PlayerEquipSystemBark : MonoBehaviour
         {
             PlayerPrefs.SetInt("EquipedWeapon", equipedWeaponId);
         }
+        else
+        {
+            PlayerPrefs.DeleteKey("EquipedWeapon");
+        }
         if (secondaryItemEquiped)
         {
-            // Only presence is checked on load, and the value is unused; loading always restores a
-            // torch, even if the bucket was equipped at save time.
-            PlayerPrefs.SetInt("EquipedTorch", 1);
+            // The value is the type, so loading restores a torch or a bucket, as it was saved.
+            PlayerPrefs.SetInt("EquipedTorch", (int)secondaryItemType);
+        }
+        else
+        {
+            PlayerPrefs.DeleteKey("EquipedTorch");
         }
     }
 
@@ -254,6 +261,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
     public void UpgradeDialog()
     {
         upgradeButton.SetActive(false);
+        upgradeText.text = "Провал";
         int _itemCraftID = upgradeItem.GetComponent<DB_Item>().id;
         switch (_itemCraftID)
         {
@@ -280,7 +288,6 @@ public class PlayerEquipSystemBark : MonoBehaviour
 
         }
 
-        upgradeText.text = "Провал";
         upgradeItem = null;
         upgradeDialog.SetActive(false);
     }
@@ -594,6 +601,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                     {
                         referenceDB.removeItem(referenceDB.tempItem);
                     }
+                    isLoadFromSaveTorch = false;
 
                     secondaryItemEquiped = Instantiate(Resources.Load("Items/" + typeToEquip) as GameObject, new Vector3(torchBox.transform.position.x, torchBox.transform.position.y, torchBox.transform.position.z), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
                     DB_Item secondaryItemEquipedDBItem = secondaryItemEquiped.GetComponent<DB_Item>();
@@ -671,9 +679,12 @@ public class PlayerEquipSystemBark : MonoBehaviour
 
         torchDurability.fillAmount = 0;
 
-        // Keeps the torch's remaining durability for the next equip, since the inventory entry
-        // added below carries no durability.
-        tempDurability = secondaryItemEquiped.GetComponent<DB_Item>().durability; //save data from destroyed torch
+        // Keeps a torch's remaining durability for the next equip, since the inventory entry
+        // added below carries no durability. A bucket's 0 is not kept.
+        if (secondaryItemType == SecondaryItems.Torch)
+        {
+            tempDurability = secondaryItemEquiped.GetComponent<DB_Item>().durability; //save data from destroyed torch
+        }
 
         StopCoroutine(torchDestroy);
         secondaryItemType = SecondaryItems.zero;

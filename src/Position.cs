@@ -19,6 +19,7 @@ public class Position : MonoBehaviour
     public GameObject underwaterImage;
 
     IEnumerator deathenum;
+    IEnumerator coolingenum;
     PlayerEquipSystemBark tempES;
 
     void Start()
@@ -40,11 +41,13 @@ public class Position : MonoBehaviour
     void OnTriggerEnter(Collider coliider)
     {
 
-        if (coliider.CompareTag("Player"))
+        // coolingenum works as a guard like deathenum: a Player that left downwards is still in
+        // the water, so its cooling loop (5 warmth per second) and gathering go on, and coming back
+        // up starts no second one. Only the upward exit below ends them.
+        if (coliider.CompareTag("Player") && coolingenum == null)
         {
-            // Each Player entry starts another cooling loop, which removes 5 warmth per second.
-            // Only StopAllCoroutines in the exit branch below ends them.
-            StartCoroutine(cooling());
+            coolingenum = cooling();
+            StartCoroutine(coolingenum);
             tempES.StartGatheringWater();
         }
         // deathenum works as a guard, so only one countdown runs at a time.
@@ -57,8 +60,8 @@ public class Position : MonoBehaviour
     }
     void OnTriggerExit(Collider coliider)
     {
-        // This applies to any collider leaving above y = -1.5, not only the head.
-        if (coliider.transform.position.y > -1.5f && deathenum != null)
+        // Only the head leaving above y = -1.5 ends the countdown.
+        if (coliider.CompareTag("head") && coliider.transform.position.y > -1.5f && deathenum != null)
         {
             StopCoroutine(deathenum);
             deathenum = null;
@@ -75,6 +78,7 @@ public class Position : MonoBehaviour
             if (playerTran.position.y + 0.3f > thisTran.position.y)
             {
                 StopAllCoroutines();
+                coolingenum = null;
                 tempES.FailGatheringWater();
             }
         }

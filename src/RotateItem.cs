@@ -12,8 +12,8 @@ public class RotateItem : MonoBehaviour
         switch (_ar)
         {
             case AxisRotate.forward:
-                // The axis is captured once, in world space, at Start; later changes to _ar or the
-                // object's orientation don't update it.
+                // The axis is captured once, in world space, at Start, and the item turns about it
+                // in world space; later changes to _ar don't update it.
                 axis = transform.forward;
                 break;
             case AxisRotate.up:
@@ -32,7 +32,7 @@ public class RotateItem : MonoBehaviour
         // still.
         if (DBItem._typeObjectInventory == DB_Service.TypeObjectInventory.outside)
         {
-            transform.Rotate(axis, speed * Time.deltaTime);
+            transform.Rotate(axis, speed * Time.deltaTime, Space.World);
         }
     }
 }

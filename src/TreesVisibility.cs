@@ -19,11 +19,18 @@ public class TreesVisibility : MonoBehaviour {
 		}else{
 			// This removes only this script, not the GameObject.
 			Destroy (this);
+			return;
 		}
 		// Start with the obstacle off if the renderer is already off screen.
 		if(child.GetComponent<Renderer>().isVisible == false){
 				OnBecameInvisible();
 		}
+	}
+
+	// Unity sends OnBecameVisible and OnBecameInvisible only to scripts on the renderer's own object,
+	// so a renderer on the child is followed here.
+	void Update () {
+		navObstacle.enabled = child.GetComponent<Renderer>().isVisible;
 	}
 
 	void OnBecameVisible() {

@@ -75,6 +75,12 @@ public class InventoryTests : SceneTest
         EquipSecondary(TypeItem.Torch);
         Assert.True(Equip.warningWeaponEquipedDialogBoxPanel.activeSelf);
         Assert.Equal(1, CountOf(TypeItem.Torch));
+        // Through a bucket and back, the torch keeps its own durability, not the bucket's 0.
+        Give(TypeItem.Bucket, 1);
+        EquipSecondary(TypeItem.Bucket);
+        EquipSecondary(TypeItem.Torch);
+        torch = Equip.secondaryItemEquiped.GetComponent<DB_Item>();
+        Assert.Equal(295, torch.durability);
 
         torch.durability = 2;
         Run(2);

@@ -49,9 +49,12 @@ public class MenuAndSceneTests : SceneTest
         Build("island");
         var tree = GameObject.Find("Tree(Clone)");
         var obstacle = tree.GetComponentInChildren<NavMeshObstacle>();
-        tree.SendMessage("OnBecameInvisible", null);
+        var trunk = tree.GetComponentInChildren<Renderer>();
+        trunk.isVisible = false;
+        Run(Step);
         Assert.False(obstacle.enabled);
-        tree.SendMessage("OnBecameVisible", null);
+        trunk.isVisible = true;
+        Run(Step);
         Assert.True(obstacle.enabled);
         // Off screen at its start, the obstacle starts off; without an obstacle the script goes.
         var hidden = Object.Instantiate(Resources.Load("Prefabs/Tree") as GameObject);

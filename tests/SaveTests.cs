@@ -48,6 +48,20 @@ public class SaveTests : SceneTest
         Equip.UnequipSecondatyItem();
         EquipSecondary(TypeItem.Torch);
         Assert.Equal(1, CountOf(TypeItem.Torch));
+
+        // An emptied weapon slot and a bucket are saved as they are.
+        Equip.unEquipWeapon();
+        Give(TypeItem.Bucket, 1);
+        EquipSecondary(TypeItem.Bucket);
+        Controller.SaveNOW = true;
+        Run(0.02f);
+        Scenes.Build("island");
+        Engine.Frame(Step);
+        Assert.True(Equip.weaponEquiped == null);
+        Assert.Equal(PlayerEquipSystemBark.SecondaryItems.Bucket, Equip.secondaryItemType);
+        Assert.Equal(2, CountOf(TypeItem.Torch));
+        EquipSecondary(TypeItem.Torch);
+        Assert.Equal(1, CountOf(TypeItem.Torch));
     }
 
     [Fact]

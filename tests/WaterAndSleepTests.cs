@@ -20,10 +20,14 @@ public class WaterAndSleepTests : SceneTest
         Touch(Water, "OnTriggerExit", Player);
         Run(1);
         Assert.Equal(80, Stats.curWarmLevel);
+        // Coming back up into it starts no second cooling.
+        Touch(Water, "OnTriggerEnter", Player);
+        Run(1);
+        Assert.Equal(75, Stats.curWarmLevel);
         Player.transform.position = new Vector3(14, 7, 5);
         Touch(Water, "OnTriggerExit", Player);
         Run(2);
-        Assert.Equal(80, Stats.curWarmLevel);
+        Assert.Equal(75, Stats.curWarmLevel);
     }
 
     [Fact]
@@ -72,6 +76,9 @@ public class WaterAndSleepTests : SceneTest
         Assert.Equal(100, Stats.health);
 
         Touch(Water, "OnTriggerEnter", head);
+        // Only the head coming up ends the countdown, not the body leaving below the trigger.
+        Player.transform.position = new Vector3(14, 1, 5);
+        Touch(Water, "OnTriggerExit", Player);
         Run(14.5f);
         Assert.Equal(100, Stats.health);
         Run(1);

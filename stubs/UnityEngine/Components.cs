@@ -5,7 +5,19 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public bool isVisible = true;
+        bool visible = true;
+
+        // Set by the scene; a change is told to the scripts on the renderer's own object, as Unity does.
+        public bool isVisible
+        {
+            get => visible;
+            set
+            {
+                if (visible == value) return;
+                visible = value;
+                gameObject.SendMessage(value ? "OnBecameVisible" : "OnBecameInvisible", null);
+            }
+        }
     }
 
     public class SkinnedMeshRenderer : Renderer { }
