@@ -4,6 +4,7 @@ public class TreesVisibility : MonoBehaviour {
 	public NavMeshObstacle navObstacle;
 	public GameObject child;
 	public bool isPlayerNear;
+	Renderer childRenderer;
 
 	void Start () {
 		// The obstacle and renderer are looked up on the first child, or on this object if it has
@@ -21,6 +22,7 @@ public class TreesVisibility : MonoBehaviour {
 			Destroy (this);
 			return;
 		}
+		childRenderer = child.GetComponent<Renderer>();
 		// Start with the obstacle off if the renderer is already off screen.
 		if(child.GetComponent<Renderer>().isVisible == false){
 				OnBecameInvisible();
@@ -30,7 +32,7 @@ public class TreesVisibility : MonoBehaviour {
 	// Unity sends OnBecameVisible and OnBecameInvisible only to scripts on the renderer's own object,
 	// so a renderer on the child is followed here.
 	void Update () {
-		navObstacle.enabled = child.GetComponent<Renderer>().isVisible;
+		navObstacle.enabled = childRenderer.isVisible;
 	}
 
 	void OnBecameVisible() {

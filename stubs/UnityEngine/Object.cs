@@ -313,7 +313,7 @@ namespace UnityEngine
 
         // Both in the object's own axes, as Unity's default Space.Self.
         public void Translate(Vector3 translation) => position += rotation * translation;
-        public void Rotate(Vector3 axis, float angle) => rotation = rotation * Quaternion.AngleAxis(angle, axis);
+        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
         public void Rotate(Vector3 axis, float angle, Space relativeTo) =>
             rotation = relativeTo == Space.World ? Quaternion.AngleAxis(angle, axis) * rotation : rotation * Quaternion.AngleAxis(angle, axis);
     }
