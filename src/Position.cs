@@ -20,12 +20,12 @@ public class Position : MonoBehaviour
 
     IEnumerator deathenum;
     IEnumerator coolingenum;
-    PlayerEquipSystemBark tempES;
+    PlayerEquipSystemBark equipSystem;
 
     void Start()
     {
 
-        tempES = playerTran.GetComponent<PlayerEquipSystemBark>();
+        equipSystem = playerTran.GetComponent<PlayerEquipSystemBark>();
         MySingletonClass.Instance.refWater = GetComponent<Water>();
 
 
@@ -38,30 +38,30 @@ public class Position : MonoBehaviour
         thisTran.position = playerTran.position - playerTran.position.y * Vector3.up + Vector3.up * 3;
 
     }
-    void OnTriggerEnter(Collider coliider)
+    void OnTriggerEnter(Collider collider)
     {
 
         // coolingenum works as a guard like deathenum: a Player that left downwards is still in
         // the water, so its cooling loop (5 warmth per second) and gathering go on, and coming back
         // up starts no second one. Only the upward exit below ends them.
-        if (coliider.CompareTag("Player") && coolingenum == null)
+        if (collider.CompareTag("Player") && coolingenum == null)
         {
             coolingenum = cooling();
             StartCoroutine(coolingenum);
-            tempES.StartGatheringWater();
+            equipSystem.StartGatheringWater();
         }
         // deathenum works as a guard, so only one countdown runs at a time.
-        if (coliider.CompareTag("head") && deathenum == null)
+        if (collider.CompareTag("head") && deathenum == null)
         {
-            deathenum = death(coliider);
+            deathenum = death(collider);
             StartCoroutine(deathenum);
 
         }
     }
-    void OnTriggerExit(Collider coliider)
+    void OnTriggerExit(Collider collider)
     {
         // Only the head leaving above y = -1.5 ends the countdown.
-        if (coliider.CompareTag("head") && coliider.transform.position.y > -1.5f && deathenum != null)
+        if (collider.CompareTag("head") && collider.transform.position.y > -1.5f && deathenum != null)
         {
             StopCoroutine(deathenum);
             deathenum = null;
@@ -69,7 +69,7 @@ public class Position : MonoBehaviour
             slider.gameObject.SetActive(false);
         }
 
-        if (coliider.CompareTag("Player"))
+        if (collider.CompareTag("Player"))
         {
 
 
@@ -79,42 +79,42 @@ public class Position : MonoBehaviour
             {
                 StopAllCoroutines();
                 coolingenum = null;
-                tempES.FailGatheringWater();
+                equipSystem.FailGatheringWater();
             }
         }
     }
     IEnumerator cooling()
     {
 
-        var tempPS = playerTran.GetComponent<PlayerStats>();
+        var playerStats = playerTran.GetComponent<PlayerStats>();
         while (true)
         {
-            tempPS.curWarmLevel -= 5;
+            playerStats.curWarmLevel -= 5;
 
             yield return new WaitForSeconds(1);
 
         }
     }
-    IEnumerator death(Collider coliider)
+    IEnumerator death(Collider collider)
     {
 
         int secondsToDeath = 15;
-        float FPS = 0.3f;
+        float step = 0.3f;
 
         underwaterImage.SetActive(true);
         playerTran.GetComponent<PlayerEquipSystemBark>().DestroySecondaryItem(PlayerEquipSystemBark.SecondaryItems.Torch);
         slider.gameObject.SetActive(true);
 
-        deathCollider = coliider;
+        deathCollider = collider;
         // The countdown runs about 50 steps of 0.3 s. The slider goes from 1.0 down to about 0.02,
         // and each step removes 2.1 warmth (7 per second).
-        for (float i = 0; i < secondsToDeath; i += FPS)
+        for (float i = 0; i < secondsToDeath; i += step)
         {
-            yield return new WaitForSeconds(FPS);
+            yield return new WaitForSeconds(step);
             slider.value = (secondsToDeath - i) / secondsToDeath;
-            coliider.GetComponentInParent<PlayerStats>().curWarmLevel -= 7 * FPS;
+            collider.GetComponentInParent<PlayerStats>().curWarmLevel -= 7 * step;
         }
         // If the coroutine was not stopped within 15 s, 1000 damage is applied.
-        coliider.GetComponentInParent<PlayerStats>().GetDamage(1000);
+        collider.GetComponentInParent<PlayerStats>().GetDamage(1000);
     }
 }
