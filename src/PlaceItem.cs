@@ -28,7 +28,7 @@ public class PlaceItem : MonoBehaviour
     // проверка на столкновения
     private bool isCollision = true;
     private GameObject emptyGO;
-    private float tempPos;
+    private float surfaceY;
     private GameObject camera;
     private bool isHitted;
     
@@ -51,7 +51,7 @@ public class PlaceItem : MonoBehaviour
             {
                 Debug.DrawRay(camera.transform.position, camera.transform.forward * 15, Color.red);
             }
-            RaycastHit[] hitsPlace, hitsPlaceCPU;
+            RaycastHit[] hitsPlace, hitsBelow;
             RaycastHit hit;
                 // Only colliders within 15 units of the camera, along its view, are considered.
                 hitsPlace = Physics.RaycastAll(camera.transform.position, camera.transform.forward, 15);
@@ -95,45 +95,45 @@ public class PlaceItem : MonoBehaviour
                     {
                         emptyGO.transform.position = hitsPlace[i].point + Vector3.up * 50;
                     }
-                    hitsPlaceCPU = Physics.SphereCastAll(emptyGO.transform.position, 1 / 3f, -Vector3.up);
+                    hitsBelow = Physics.SphereCastAll(emptyGO.transform.position, 1 / 3f, -Vector3.up);
                     // Floor value, so the first surface found always counts.
-                    tempPos = -100;
+                    surfaceY = -100;
                     if (isDebug)
                     {
                         Debug.DrawRay(emptyGO.transform.position, Vector3.down * 100, Color.green);
 
                     }
-                    for (int j = 0; j < hitsPlaceCPU.Length; j++)
+                    for (int j = 0; j < hitsBelow.Length; j++)
                     {
-                        if (!hitsPlaceCPU[j].collider.isTrigger)
+                        if (!hitsBelow[j].collider.isTrigger)
                         {
                             if (isDebug)
                             {
-                                Debug.LogWarning(hitsPlaceCPU[j].collider + " i= " + j);
+                                Debug.LogWarning(hitsBelow[j].collider + " i= " + j);
                             }
 
                             // Keeps going while surfaces get higher and stops at the first lower
                             // one; hits at y 2, 5, 1 place the item at 2, then 5, then stop.
-                            if (tempPos > hitsPlaceCPU[j].point.y)
+                            if (surfaceY > hitsBelow[j].point.y)
                             {
                                 break;
                             }
                             if (isDebug)
                             {
-                                Debug.LogWarning(hitsPlaceCPU[j].collider + " Place " + j);
-                                Debug.Log(hitsPlaceCPU[j].normal);
-                                Debug.Log(Quaternion.Euler(hitsPlaceCPU[j].normal));
+                                Debug.LogWarning(hitsBelow[j].collider + " Place " + j);
+                                Debug.Log(hitsBelow[j].normal);
+                                Debug.Log(Quaternion.Euler(hitsBelow[j].normal));
                             }
-                            tempPos = hitsPlaceCPU[j].point.y;
+                            surfaceY = hitsBelow[j].point.y;
                             // второстепенный угол 
-                            placingItem.transform.up = hitsPlaceCPU[j].normal;
+                            placingItem.transform.up = hitsBelow[j].normal;
 
                             // After tilting to the surface normal, turns the item about its own up
                             // axis by the player's yaw.
                             placingItem.transform.rotation *= Quaternion.Euler(0, referencePlayer.transform.rotation.eulerAngles.y, 0);
 
 
-                            placingItem.transform.position = hitsPlaceCPU[j].point;
+                            placingItem.transform.position = hitsBelow[j].point;
                         }
                     }
                 }
@@ -261,38 +261,38 @@ public class PlaceItem : MonoBehaviour
         if (placingType.nameObject == "CookingPot")
         {
             // A 6-unit trigger sphere around the pot, which does not block movement.
-            SphereCollider variableForCSC = placingItem.AddComponent<SphereCollider>();
-            variableForCSC.radius = 6;
-            variableForCSC.isTrigger = true;
+            SphereCollider potTrigger = placingItem.AddComponent<SphereCollider>();
+            potTrigger.radius = 6;
+            potTrigger.isTrigger = true;
             placingItem.AddComponent<CookingSystem>();
         }
         placingItem.AddComponent<TreesVisibility>();
-        int temp = referencePlayer.GetComponent<InventoryDB>().refreshItemIcon(placingItem.GetComponent<DB_Item>().id);
+        int left = referencePlayer.GetComponent<InventoryDB>().refreshItemIcon(placingItem.GetComponent<DB_Item>().id);
         // A negative result ends placement; otherwise the count is shown and a fresh copy is
         // loaded for the next placement.
-        if (temp < 0)
+        if (left < 0)
         {
             placingItem = null;
             turnOffSystemPlaceItem();
         }
         else
         {
-            itemText.text = temp.ToString();
+            itemText.text = left.ToString();
             placingItem = Instantiate(Resources.Load("Items/" + placingItem.GetComponent<DB_Item>().nameRes) as GameObject);
         }
     }
     // отмена положения предмета
     public void cancelPlaceItem()
     {
-        InventoryDB _id = referencePlayer.GetComponent<InventoryDB>();
+        InventoryDB inventory = referencePlayer.GetComponent<InventoryDB>();
         // The preview's item data is read before it is destroyed below.
-        _id.addItem(new ContentOfInventory
+        inventory.addItem(new ContentOfInventory
         {
             id = placingItem.GetComponent<DB_Item>().id,
             name = placingItem.GetComponent<DB_Item>().nameRes,
             count = placingItem.GetComponent<DB_Item>().count
         });
-        _id.creatingSlots();
+        inventory.creatingSlots();
         turnOffSystemPlaceItem();
         Destroy(placingItem.gameObject);
     }
