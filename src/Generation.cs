@@ -11,7 +11,7 @@ public class Generation : MonoBehaviour
     public GameObject[] creeps;
     public GameObject[] rocks;
     public GameObject[] underwater;
-    private GameObject Parent;
+    private GameObject parentObject;
     public string parent = "Location";
     public string Tag = "Terrain";
     /// <summary>
@@ -23,7 +23,7 @@ public class Generation : MonoBehaviour
 
     private void OnEnable()
     {
-        Parent = new GameObject(parent);
+        parentObject = new GameObject(parent);
         GenerateTrees();
         GenerateRocks();
         GenerateCreeps();
@@ -36,14 +36,14 @@ public class Generation : MonoBehaviour
     /// </summary>
     private void GenerateAlgae()
     {
-        var algae = new GameObject("Algae");
-        algae.transform.SetParent(Parent.transform);
+        var algaeParent = new GameObject("Algae");
+        algaeParent.transform.SetParent(parentObject.transform);
         for (int i = 0; i < maxNum / 3; i++)
         {
             // This is a random point within range * 1.1 of a centre held range above this object.
             // For range 500, that is a radius of 550 around a point 500 up.
-            Vector3 randomP = transform.position + Random.insideUnitSphere * range * 1.1f + Vector3.up * range;
-            RaycastHit[] raycastHits = Physics.RaycastAll(randomP, -Vector3.up);
+            Vector3 randomPos = transform.position + Random.insideUnitSphere * range * 1.1f + Vector3.up * range;
+            RaycastHit[] raycastHits = Physics.RaycastAll(randomPos, -Vector3.up);
             for (int j = 0; j < raycastHits.Length; j++)
             {
                 // A hit tagged "Water" cancels the whole sample, so nothing is placed for this
@@ -63,8 +63,8 @@ public class Generation : MonoBehaviour
                     {
                         go = Instantiate(underwater[Random.Range(0, underwater.Length)],
                             raycastHits[j].point,
-                            Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
-                        go.transform.parent = algae.transform;
+                            Quaternion.Euler(0, Random.Range(0, 360), 0));
+                        go.transform.parent = algaeParent.transform;
                     }
                     break;
 
@@ -80,7 +80,7 @@ public class Generation : MonoBehaviour
     private void GenerateRocks()
     {
         var rocksParent = new GameObject("littleRocks");
-        rocksParent.transform.SetParent(Parent.transform);
+        rocksParent.transform.SetParent(parentObject.transform);
         for (int i = 0; i < maxNum / 2; i++)
         {
             // This is a random point in a sphere of radius range, centred range above this object.
@@ -100,7 +100,7 @@ public class Generation : MonoBehaviour
                     int rndGoId = Random.Range(0, rocks.Length);
                     GameObject rock = Instantiate(rocks[rndGoId],
                         raycastHits[j].point,
-                        Quaternion.Euler(raycastHits[j].normal + Vector3.up * Random.Range(0, 360))) as GameObject;
+                        Quaternion.Euler(raycastHits[j].normal + Vector3.up * Random.Range(0, 360)));
                     rock.transform.parent = rocksParent.transform;
                     // This aligns the rock's up axis with the surface normal. It replaces the tilt
                     // given at Instantiate, leaving only the spin around the normal open to it.
@@ -123,7 +123,7 @@ public class Generation : MonoBehaviour
     private void GenerateCreeps()
     {
         var creepsParent = new GameObject("Creeps");
-        creepsParent.transform.SetParent(Parent.transform);
+        creepsParent.transform.SetParent(parentObject.transform);
         for (int i = 0; i < maxNum / 5; i++)
         {
             Vector3 randomPos = transform.position + Random.insideUnitSphere * range + Vector3.up * range;
@@ -141,7 +141,7 @@ public class Generation : MonoBehaviour
                     int rndGoId = Random.Range(0, creeps.Length);
                     GameObject creep = Instantiate(creeps[rndGoId],
                         raycastHits[j].point,
-                        Quaternion.Euler(raycastHits[j].normal + Vector3.up * Random.Range(0, 360))) as GameObject;
+                        Quaternion.Euler(raycastHits[j].normal + Vector3.up * Random.Range(0, 360)));
                     creep.transform.parent = creepsParent.transform;
                     break;
                 }
@@ -154,12 +154,12 @@ public class Generation : MonoBehaviour
     /// </summary>
     private void GenerateTrees()
     {
-        var trees = new GameObject("Trees");
-        trees.transform.SetParent(Parent.transform);
+        var treesParent = new GameObject("Trees");
+        treesParent.transform.SetParent(parentObject.transform);
         for (int i = 0; i < maxNum * 2; i++)
         {
-            Vector3 randomP = transform.position + Random.insideUnitSphere * range + Vector3.up * range;
-            RaycastHit[] raycastHits = Physics.RaycastAll(randomP, -Vector3.up);
+            Vector3 randomPos = transform.position + Random.insideUnitSphere * range + Vector3.up * range;
+            RaycastHit[] raycastHits = Physics.RaycastAll(randomPos, -Vector3.up);
             for (int j = 0; j < raycastHits.Length; j++)
             {
                 if (raycastHits[j].transform.tag == "Water")
@@ -173,10 +173,10 @@ public class Generation : MonoBehaviour
                         break;
                     if (raycastHits[j].point.y < 85)
                     {
-                        go = Instantiate(this.trees[Random.Range(0, this.trees.Length)],
+                        go = Instantiate(trees[Random.Range(0, trees.Length)],
                             raycastHits[j].point,
-                            Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
-                        go.transform.parent = trees.transform;
+                            Quaternion.Euler(0, Random.Range(0, 360), 0));
+                        go.transform.parent = treesParent.transform;
                     }
                     break;
 
