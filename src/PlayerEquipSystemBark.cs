@@ -92,7 +92,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
     IEnumerator gatheringWater;
     void Start()
     {
-        torchDestroy = torchDestroyCourutine();
+        torchDestroy = torchDestroyCoroutine();
         gatheringWater = WaterGathering();
         if (playerAttackScript == null)
         {
@@ -195,13 +195,13 @@ public class PlayerEquipSystemBark : MonoBehaviour
     IEnumerator WaterGathering()
     {
         Debug.LogWarning("StartGatheringWater->WaterGathering");
-        int buckutDurbility = 0;
+        int ticks = 0;
         while (true)
         {
-            buckutDurbility++;
-            waterGather.fillAmount = buckutDurbility / 35F;
+            ticks++;
+            waterGather.fillAmount = ticks / 35F;
             yield return new WaitForSeconds(0.3f);
-            if (buckutDurbility >= 35) 
+            if (ticks >= 35) 
             {
                 GetDirtyWater();
                 waterGather.fillAmount = 0;
@@ -330,7 +330,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                 case 1://axe
                     Debug.Log("PlayerEquipSystemBark: топор экипирован");
                     GetComponent<PlayerAttack>().isRanged = false;
-                    weaponEquiped = Instantiate(Resources.Load("Items/Axe") as GameObject, weaponBox.transform.position, weaponBox.transform.rotation) as GameObject; //eto chisto vidimaya chast orujiya potom dlya igroka s nim ne vzaimod.
+                    weaponEquiped = Instantiate(Resources.Load("Items/Axe") as GameObject, weaponBox.transform.position, weaponBox.transform.rotation); //eto chisto vidimaya chast orujiya potom dlya igroka s nim ne vzaimod.
 
                     weaponEquiped.GetComponent<DB_Item>()._typeObjectInventory = DB_Service.TypeObjectInventory.inside; //eto chtob luchom ne kidal orujie
                     weaponEquiped.transform.SetParent(weaponBox.transform);
@@ -365,7 +365,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                 case 15://PickAxe
                     Debug.Log("PlayerEquipSystemBark: кирка экипирована");
                     GetComponent<PlayerAttack>().isRanged = false;
-                    weaponEquiped = Instantiate(Resources.Load("Items/PickAxe") as GameObject, weaponBox.transform.position, weaponBox.transform.rotation * Quaternion.Euler(-90, 0, 0)) as GameObject; //eto chisto vidimaya chast orujiya potom dlya igroka s nim ne vzaimod.
+                    weaponEquiped = Instantiate(Resources.Load("Items/PickAxe") as GameObject, weaponBox.transform.position, weaponBox.transform.rotation * Quaternion.Euler(-90, 0, 0)); //eto chisto vidimaya chast orujiya potom dlya igroka s nim ne vzaimod.
 
                     weaponEquiped.GetComponent<DB_Item>()._typeObjectInventory = DB_Service.TypeObjectInventory.inside; //eto chtob luchom ne kidal orujie
                     weaponEquiped.transform.SetParent(weaponBox.transform);
@@ -387,7 +387,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                 case 19://Spear
                     Debug.Log("PlayerEquipSystemBark: Spear экипирована");
                     GetComponent<PlayerAttack>().isRanged = false;
-                    weaponEquiped = Instantiate(Resources.Load("Items/Spear") as GameObject, weaponBox.transform.position, weaponBox.transform.rotation) as GameObject; //eto chisto vidimaya chast orujiya potom dlya igroka s nim ne vzaimod.
+                    weaponEquiped = Instantiate(Resources.Load("Items/Spear") as GameObject, weaponBox.transform.position, weaponBox.transform.rotation); //eto chisto vidimaya chast orujiya potom dlya igroka s nim ne vzaimod.
 
                     weaponEquiped.GetComponent<DB_Item>()._typeObjectInventory = DB_Service.TypeObjectInventory.inside; //eto chtob luchom ne kidal orujie
                     weaponEquiped.transform.SetParent(weaponBox.transform);
@@ -409,7 +409,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                     Debug.Log("PlayerEquipSystemBark: Bow экипирована");
 
                     UnequipSecondatyItem(); //убирает вспомогательный предмет (такой как факел или лопата)
-                    weaponEquiped = Instantiate(Resources.Load("Items/Bow") as GameObject, torchBox.transform.position, torchBox.transform.rotation) as GameObject;//то что появляется в руках
+                    weaponEquiped = Instantiate(Resources.Load("Items/Bow") as GameObject, torchBox.transform.position, torchBox.transform.rotation);//то что появляется в руках
                     GetComponent<PlayerAttack>().isRanged = true;
 
                     weaponEquiped.GetComponent<DB_Item>()._typeObjectInventory = DB_Service.TypeObjectInventory.inside; //чтобы не подбирал
@@ -516,11 +516,10 @@ public class PlayerEquipSystemBark : MonoBehaviour
         buttonAttackImage.color = Color.white / 256;
         weaponDurability.color = Color.white / 256;
 
-        var durWeapon = weaponEquiped.GetComponent<DB_Item>();
-        var refernce = GetComponent<InventoryDB>();
+        var weaponItem = weaponEquiped.GetComponent<DB_Item>();
         // Returns the weapon to inventory with its current durability, so wear persists across
         // re-equips.
-        refernce.addItem(new ContentOfInventory { id = durWeapon.id, name = durWeapon.nameRes, count = durWeapon.count, durability = durWeapon.durability });
+        referenceDB.addItem(new ContentOfInventory { id = weaponItem.id, name = weaponItem.nameRes, count = weaponItem.count, durability = weaponItem.durability });
 
         Destroy(weaponEquiped.gameObject);
     }
@@ -580,9 +579,9 @@ public class PlayerEquipSystemBark : MonoBehaviour
                     }
                     isLoadFromSaveTorch = false;
 
-                    secondaryItemEquiped = Instantiate(Resources.Load("Items/" + typeToEquip) as GameObject, new Vector3(torchBox.transform.position.x, torchBox.transform.position.y, torchBox.transform.position.z), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
-                    DB_Item temp = secondaryItemEquiped.GetComponent<DB_Item>();
-                    temp._typeObjectInventory = DB_Service.TypeObjectInventory.inside;
+                    secondaryItemEquiped = Instantiate(Resources.Load("Items/" + typeToEquip) as GameObject, torchBox.transform.position, Quaternion.identity);
+                    DB_Item torchItem = secondaryItemEquiped.GetComponent<DB_Item>();
+                    torchItem._typeObjectInventory = DB_Service.TypeObjectInventory.inside;
                     secondaryItemEquiped.transform.SetParent(torchBox.transform);
 
                     torchSlotImage.color = Color.white;
@@ -590,8 +589,8 @@ public class PlayerEquipSystemBark : MonoBehaviour
 
                     // The torch takes its durability from tempDurability (the previous torch's
                     // value, or 300 after one burns out). It then loses 1 per second.
-                    temp.durability = tempDurability;
-                    torchSlotImage.sprite = Resources.Load<Sprite>("Icons/" + temp.nameRes);
+                    torchItem.durability = tempDurability;
+                    torchSlotImage.sprite = Resources.Load<Sprite>("Icons/" + torchItem.nameRes);
 
                     StartCoroutine(torchDestroy);
                     break;
@@ -603,7 +602,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                     }
                     isLoadFromSaveTorch = false;
 
-                    secondaryItemEquiped = Instantiate(Resources.Load("Items/" + typeToEquip) as GameObject, new Vector3(torchBox.transform.position.x, torchBox.transform.position.y, torchBox.transform.position.z), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+                    secondaryItemEquiped = Instantiate(Resources.Load("Items/" + typeToEquip) as GameObject, torchBox.transform.position, Quaternion.identity);
                     DB_Item secondaryItemEquipedDBItem = secondaryItemEquiped.GetComponent<DB_Item>();
                     secondaryItemEquipedDBItem._typeObjectInventory = DB_Service.TypeObjectInventory.inside;
                     secondaryItemEquiped.transform.SetParent(torchBox.transform);
@@ -629,11 +628,11 @@ public class PlayerEquipSystemBark : MonoBehaviour
     /// Each tick removes 1 durability, so a 300 torch lasts about 300 s. Below 2 the torch is
     /// destroyed, and the bar uses 300 as the maximum.
     /// </summary>
-    IEnumerator torchDestroyCourutine()
+    IEnumerator torchDestroyCoroutine()
     {
         while (true)
         {
-            Debug.Log("torchDestroyCourutine");
+            Debug.Log("torchDestroyCoroutine");
             yield return new WaitForSeconds(1f);
 
             if (secondaryItemEquiped.GetComponent<DB_Item>().durability < 2)
@@ -708,9 +707,9 @@ public class PlayerEquipSystemBark : MonoBehaviour
     /// </summary>
     public bool CheckPotTemperature(int value)
     {
-        CookingSystem pCookScript = cookingPot.GetComponent<CookingSystem>();
-        potTemperature.value = (float)pCookScript.temperature / CookingSystem.maxTemperature;
-        if (pCookScript.temperature >= value)
+        CookingSystem pot = cookingPot.GetComponent<CookingSystem>();
+        potTemperature.value = (float)pot.temperature / CookingSystem.maxTemperature;
+        if (pot.temperature >= value)
         {
             return true;
         }
@@ -744,13 +743,13 @@ public class PlayerEquipSystemBark : MonoBehaviour
     /// </summary>
     public void disTemperature(int value)
     {
-        CookingSystem pCookScript = cookingPot.GetComponent<CookingSystem>();
-        potTemperature.value = (float)pCookScript.temperature / CookingSystem.maxTemperature;
+        CookingSystem pot = cookingPot.GetComponent<CookingSystem>();
+        potTemperature.value = (float)pot.temperature / CookingSystem.maxTemperature;
 
-        if (pCookScript.temperature >= value)
+        if (pot.temperature >= value)
         {
-            pCookScript.temperature -= value;
-            potTemperature.value = (float)pCookScript.temperature / CookingSystem.maxTemperature;
+            pot.temperature -= value;
+            potTemperature.value = (float)pot.temperature / CookingSystem.maxTemperature;
         }
     }
     float sleepTimer = 0f;
