@@ -4,20 +4,20 @@ using UnityEngine;
 
 public class PlaySoundWithDelay : MonoBehaviour
 {
-    private AudioSource _as;
+    private AudioSource audioSource;
     public int delay;
     void Awake()
     {
-        _as = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
     }
     // Use this for initialization
     IEnumerator Start()
     {
         while (true)
         {
-            _as.Play();
+            audioSource.Play();
             // The delay is silence after the clip ends; a 3 s clip with delay 2 replays every 5 s.
-            yield return new WaitForSeconds(_as.clip.length + delay);
+            yield return new WaitForSeconds(audioSource.clip.length + delay);
         }
     }
 

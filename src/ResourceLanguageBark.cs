@@ -19,9 +19,9 @@ public class ResourceLanguageBark : MonoBehaviour {
 		
 	}
 
-    public void changeLanguage(listOfLanguage lol)
+    public void changeLanguage(listOfLanguage language)
     {
-        switch (lol)
+        switch (language)
         {
             case listOfLanguage.Russian:
                 // Both sprites must be set to use the Image; otherwise the Text is used, which
