@@ -20,10 +20,10 @@ public class SaveAndLoad : MonoBehaviour
         }
         foreach (var line in PlayerPrefs.GetString("PlacedObjects").Split('|').Where(l => l != ""))
         {
-            var f = line.Split(';');
-            objects.Add(Instantiate(Resources.Load("Items/" + f[0]) as GameObject,
-                new Vector3(Number(f[1]), Number(f[2]), Number(f[3])),
-                Quaternion.Euler(Number(f[4]), Number(f[5]), Number(f[6]))));
+            var fields = line.Split(';');
+            objects.Add(Instantiate(Resources.Load("Items/" + fields[0]) as GameObject,
+                new Vector3(Number(fields[1]), Number(fields[2]), Number(fields[3])),
+                Quaternion.Euler(Number(fields[4]), Number(fields[5]), Number(fields[6]))));
         }
         var inventory = GameObject.FindGameObjectWithTag("Player").GetComponent<InventoryDB>();
         inventory.dts.items = Rows("Inventory");
@@ -51,9 +51,9 @@ public class SaveAndLoad : MonoBehaviour
 
     static List<ContentOfInventory> Rows(string key)
     {
-        return PlayerPrefs.GetString(key).Split('|').Where(l => l != "").Select(l => l.Split(';')).Select(f => new ContentOfInventory
+        return PlayerPrefs.GetString(key).Split('|').Where(l => l != "").Select(l => l.Split(';')).Select(fields => new ContentOfInventory
         {
-            id = int.Parse(f[0]), name = f[1], count = int.Parse(f[2]), durability = int.Parse(f[3])
+            id = int.Parse(fields[0]), name = fields[1], count = int.Parse(fields[2]), durability = int.Parse(fields[3])
         }).ToList();
     }
 
