@@ -24,7 +24,7 @@ public class TreesVisibility : MonoBehaviour {
 		}
 		childRenderer = child.GetComponent<Renderer>();
 		// Start with the obstacle off if the renderer is already off screen.
-		if(child.GetComponent<Renderer>().isVisible == false){
+		if(childRenderer.isVisible == false){
 				OnBecameInvisible();
 		}
 	}
